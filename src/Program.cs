@@ -25,8 +25,7 @@ namespace AGIVER
             {
                 try
                 {
-                    StreamReader sr = new StreamReader(inFile);
-
+                    using (StreamReader sr = new StreamReader(inFile))
                     while ((line = sr.ReadLine()) != null)
                     {
                         // Every line containing "Version" rewrites IntVer, so the last such line
@@ -43,14 +42,18 @@ namespace AGIVER
                             {
                                 File.WriteAllText(dir+"\\IntVer", version, Encoding.GetEncoding("iso8859-1"));
                             }
-                            catch
+                            catch (Exception e)
                             {
+                                Console.Error.WriteLine(e.Message);
+                                Environment.ExitCode = 1;
                             }
                         }
                     }
                 }
-                catch
+                catch (Exception e)
                 {
+                    Console.Error.WriteLine(e.Message);
+                    Environment.ExitCode = 1;
                 }
             }
         }
